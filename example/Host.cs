@@ -27,7 +27,7 @@ public static class Host
 
     public static void EndGame() => new GameObject("StartOfRound").AddComponent<StartOfRound>().EndOfGame();
 
-    // A bracken with its own model, scan node and sounds; its Start runs on the frame that follows.
+    // A bracken with its own model, scan node and sounds, and the first frame, which runs its Start.
     public static FlowermanAI SpawnBracken()
     {
         var bracken = new GameObject("Flowerman");
