@@ -179,13 +179,17 @@ public class AudioClip : Object
 // of the asked type named after its file; any other path gives null, as in Unity.
 public class AssetBundle : Object
 {
-    private HashSet<string> paths;
+    // As in the engine, each load reads the stream, which must stay open while the bundle is loaded.
+    private Stream stream;
 
-    public static AssetBundle LoadFromStream(Stream stream) =>
-        new() { paths = new StreamReader(stream).ReadToEnd().Split('\n', StringSplitOptions.TrimEntries).ToHashSet() };
+    public static AssetBundle LoadFromStream(Stream stream) => new() { stream = stream };
 
-    public T LoadAsset<T>(string name) where T : Object, new() =>
-        paths.Contains(name) ? new T { name = Path.GetFileNameWithoutExtension(name) } : null;
+    public T LoadAsset<T>(string name) where T : Object, new()
+    {
+        stream.Position = 0;
+        var paths = new StreamReader(stream, leaveOpen: true).ReadToEnd().Split('\n', StringSplitOptions.TrimEntries);
+        return paths.Contains(name) ? new T { name = Path.GetFileNameWithoutExtension(name) } : null;
+    }
 }
 
 public struct Vector3

@@ -36,9 +36,9 @@ public static class Assets
         // The resource name is the assembly name, then the folder path, then the bundle name, e.g.
         // GokuBracken.AssetManagement.gokubracken when the assembly is named GokuBracken.
         string path = $"{GetAssemblyName()}.AssetManagement.{PluginInfo.ASSET_BUNDLE_NAME}";
-        // The stream is disposed as soon as loading finishes.
-        using (var stream = Assembly.GetExecutingAssembly().GetManifestResourceStream(path))
-            AssetBundle = AssetBundle.LoadFromStream(stream);
+        // The stream stays open, since the bundle reads its assets from it while it is loaded.
+        var stream = Assembly.GetExecutingAssembly().GetManifestResourceStream(path);
+        AssetBundle = AssetBundle.LoadFromStream(stream);
 
         // Keys are full project paths inside the bundle, and a mismatched path yields null rather
         // than an error.
