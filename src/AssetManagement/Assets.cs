@@ -19,7 +19,7 @@ public static class Assets
 
     public static GameObject CardsPrefab { get; private set; }
 
-    // Returns the name of the currently executing assmbly (this assembly)
+    // Returns the name of the currently executing assembly (this assembly)
     private static string GetAssemblyName() => Assembly.GetExecutingAssembly().FullName.Split(',')[0];
 
     // Populates all assets for the mod
