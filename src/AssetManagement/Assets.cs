@@ -37,8 +37,7 @@ public static class Assets
         // GokuBracken.AssetManagement.gokubracken when the assembly is named GokuBracken.
         string path = $"{GetAssemblyName()}.AssetManagement.{PluginInfo.ASSET_BUNDLE_NAME}";
         // The stream stays open, since the bundle reads its assets from it while it is loaded.
-        var stream = Assembly.GetExecutingAssembly().GetManifestResourceStream(path);
-        AssetBundle = AssetBundle.LoadFromStream(stream);
+        AssetBundle = AssetBundle.LoadFromStream(Assembly.GetExecutingAssembly().GetManifestResourceStream(path));
 
         // Keys are full project paths inside the bundle, and a mismatched path yields null rather
         // than an error.
